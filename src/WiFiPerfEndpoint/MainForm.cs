@@ -649,6 +649,8 @@ namespace WiFiPerfEndpoint
                 System.Console.WriteLine("protocal " + protocal+ " interval count " + count);
                 ServerLogDetail serverLogDetail = new ServerLogDetail();
                 serverLogDetail.parseJson(jsonObj);
+                serverLogDetail.createrResultSummeryHtml();
+                serverLogDetail.addIntervalToHtml();
                 // Unlike addServerLog, this appends to the end, so the entry is not at index 0.
                 logDetils.Add(serverLogDetail);
                 System.Console.WriteLine("interval count "+ serverLogDetail.intervals.Count);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using Newtonsoft.Json;
 
@@ -18,6 +19,9 @@ namespace WiFiPerfEndpoint
         public string totalPacket;
         public  string lostPacket;
         public string packetInfo;
+        public List<ServerLogInterval> intervals = new List<ServerLogInterval>();
+        public string resultSummeryHtml;
+        public string intervalSummeryHtml;
 
         /// <summary>
         /// HTML-encodes any value after converting it to a string, so client-supplied text cannot
