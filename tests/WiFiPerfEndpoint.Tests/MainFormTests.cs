@@ -34,7 +34,7 @@ namespace WiFiPerfEndpoint.Tests
             ProgramFixture.WaitForPort(5201);
 
             program.Form.stopiPerfServer();
-            ProgramFixture.waitUntil(() => Process.GetProcessesByName("wifiperf_endpoint").Length == 0);
+            ProgramFixture.WaitUntil(() => Process.GetProcessesByName("wifiperf_endpoint").Length == 0);
 
             // The restart that MainForm runs on a listener error serves both ports again.
             new Thread(program.Form.reStartIPerfServer).Start();

@@ -29,7 +29,7 @@ namespace WiFiPerfEndpoint.Tests
             uiThread = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null));
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.Start();
-            waitUntil(() => Application.OpenForms.OfType<MainForm>().Any(form => form.Visible));
+            WaitUntil(() => Application.OpenForms.OfType<MainForm>().Any(form => form.Visible));
             Form = Application.OpenForms.OfType<MainForm>().First();
             WaitForPort(5201);
             WaitForPort(5208);
@@ -41,7 +41,7 @@ namespace WiFiPerfEndpoint.Tests
             uiThread.Join(TimeSpan.FromSeconds(20));
         }
 
-        public static void waitUntil(Func<bool> condition)
+        public static void WaitUntil(Func<bool> condition)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
@@ -53,7 +53,7 @@ namespace WiFiPerfEndpoint.Tests
 
         public static void WaitForPort(int port)
         {
-            waitUntil(() =>
+            WaitUntil(() =>
             {
                 try
                 {

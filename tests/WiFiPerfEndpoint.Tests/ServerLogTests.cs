@@ -113,7 +113,7 @@ namespace WiFiPerfEndpoint.Tests
         {
             int before = program.Form.logDetils.Count;
             ProgramFixture.RunIperfClient(arguments);
-            ProgramFixture.waitUntil(() => program.Form.logDetils.Count > before && program.Form.logDetils[0].transfer != null);
+            ProgramFixture.WaitUntil(() => program.Form.logDetils.Count > before && program.Form.logDetils[0].transfer != null);
             return program.Form.logDetils[0];
         }
     }

@@ -9,10 +9,6 @@ namespace WiFiPerfEndpoint.Tests
     [Collection("Program")]
     public class WiFiInfoTests
     {
-        public WiFiInfoTests(ProgramFixture program)
-        {
-        }
-
         [Fact]
         public void KeywordGetsSsidAndBssid()
         {
