@@ -18,7 +18,7 @@ namespace WiFiPerfEndpointServer
     {
         static int Main(string[] args)
         {
-            string port = args.Where(a => a.StartsWith("-p")).Select(a => a.Substring(2)).FirstOrDefault() ?? "5201";
+            string port = args.First(a => a.StartsWith("-p")).Substring(2);
             string iperf3 = Environment.GetEnvironmentVariable("PATH").Split(':').Select(d => Path.Combine(d, "iperf3")).First(File.Exists);
             // MainForm starts this program by a path with backslashes, which MONO_IOMAP maps to '/'.
             string copy = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/')), "wifiperf_endpoint");
@@ -77,7 +77,6 @@ namespace WiFiPerfEndpointServer
             }
             Dictionary<string, object> end = (Dictionary<string, object>)test["end"];
             Console.WriteLine("IPERF_FINAL_RESULT_" + protocol + ": " + result((Dictionary<string, object>)end[reverse ? "sum_sent" : "sum_received"], direction, protocol));
-            Console.Out.Flush();
         }
 
         private static string result(Dictionary<string, object> sum, string direction, string protocol)
