@@ -132,8 +132,11 @@ namespace WiFiPerfEndpoint
                 string dllName = new AssemblyName(args.Name).Name + ".dll";
 
                 // Only assemblies embedded as resources whose name ends with the requested file
-                // name, e.g. "Newtonsoft.Json.dll", can be resolved here.
+                // name, e.g. "Newtonsoft.Json.dll", can be resolved here; for any other, such as a
+                // satellite resource assembly, null lets the runtime go on without it.
                 var resourceName = Array.Find(this.GetType().Assembly.GetManifestResourceNames(), element => element.EndsWith(dllName));
+                if (resourceName == null)
+                    return null;
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
                 {
 

@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Reflection;
+using System.Resources;
 using System.Threading;
 using Xunit;
 
@@ -25,6 +27,15 @@ namespace WiFiPerfEndpoint.Tests
             Assert.NotEmpty(program.Label("txtIPAddress"));
             Assert.Equal("5201", program.Label("txtPort"));
             Assert.Equal("YES", program.Label("txtYesNo"));
+        }
+
+        [Fact]
+        public void ResourcesOfAnotherCultureFallBackToTheProgramsOwn()
+        {
+            // No satellite assembly is embedded, so MainForm's assembly resolver must let the lookup
+            // fall back to the neutral resources.
+            ResourceManager resources = new ResourceManager("WiFiPerfEndpoint.Properties.Resources", typeof(MainForm).Assembly);
+            Assert.NotNull(resources.GetObject("background", new CultureInfo("de-DE")));
         }
 
         [Fact]
