@@ -69,10 +69,12 @@ namespace WiFiInfoUsingSocket.WiFiInfo
                         client = serverSocket.AcceptTcpClient();
                         Console.WriteLine("Received new connection...");
                         // Each client gets its own thread, so a slow client does not hold up the
-                        // next accept.
+                        // next accept; it runs in the background, so an idle client does not keep
+                        // the program from exiting.
                         Thread thread = new Thread(() => {
                             this.ProcessTCPConnection(client);
                         });
+                        thread.IsBackground = true;
                         thread.Start();
                         Console.WriteLine("Waiting for new connection...");
                     }
@@ -136,7 +138,7 @@ namespace WiFiInfoUsingSocket.WiFiInfo
                                 returnValue = connectedNetworkInfo +"\r\n";
                             }
                             Console.WriteLine("Connected Network Info is: " + returnValue);
-                            Byte[] returnStream = Encoding.ASCII.GetBytes(returnValue);
+                            Byte[] returnStream = Encoding.UTF8.GetBytes(returnValue);
                             
                             tcpStream.Write(returnStream, 0, returnStream.Length);
                             tcpStream.Flush();
