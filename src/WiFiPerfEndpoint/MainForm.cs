@@ -807,13 +807,14 @@ namespace WiFiPerfEndpoint
                     {
                         // From the up, non-loopback, non-tunnel, non-Hyper-V interfaces, the one
                         // with the lowest IPv4 index is chosen. A candidate without IPv4
-                        // properties never replaces the current one. The "Hyper-v" match is
+                        // properties never replaces the current one, and a current one without
+                        // them is replaced by the next that has them. The "Hyper-v" match is
                         // case-sensitive.
                         if (wlanInt == null)
                             wlanInt = networkInterface;
                         else
                         {
-                            if (networkInterface.GetIPProperties().GetIPv4Properties() != null && networkInterface.GetIPProperties().GetIPv4Properties().Index < wlanInt.GetIPProperties().GetIPv4Properties().Index)
+                            if (networkInterface.GetIPProperties().GetIPv4Properties() != null && (wlanInt.GetIPProperties().GetIPv4Properties() == null || networkInterface.GetIPProperties().GetIPv4Properties().Index < wlanInt.GetIPProperties().GetIPv4Properties().Index))
                                 wlanInt = networkInterface;
                         }
                     }
@@ -854,6 +855,7 @@ namespace WiFiPerfEndpoint
             p.Start();
             // Reading to the end waits until netsh closes its output.
             string output = p.StandardOutput.ReadToEnd();
+            p.Close();
             // The first line that contains "SSID" but not "BSSID" is taken; with no wireless
             // interface there is none and the result is empty.
             var ssidString = output.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries)
