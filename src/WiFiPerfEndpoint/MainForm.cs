@@ -244,34 +244,34 @@ namespace WiFiPerfEndpoint
                     // A null Data marks the end of the redirected output stream.
                     if (e.Data != null)
                     {
-                        string hs = e.Data;
+                        string line = e.Data;
                         // This listener error is checked before the general "iperf3: error" branch
                         // because its text also contains that phrase; swapping the order would
                         // only log it and never restart.
-                        if (hs.Contains("iperf3: error - unable to start listener for connections:"))
+                        if (line.Contains("iperf3: error - unable to start listener for connections:"))
                         {
-                            System.Console.WriteLine(hs);
+                            System.Console.WriteLine(line);
                             // The restart runs on the thread that delivers output, so that thread
                             // stays blocked in the new server's WaitForExit until the new process
                             // exits.
                             reStartIPerfServer();
                         }
-                        else if (hs.Contains("beginning of crash"))
+                        else if (line.Contains("beginning of crash"))
                         {
-                            System.Console.WriteLine(hs);
+                            System.Console.WriteLine(line);
                             reStartIPerfServer();
                         }
-                        else if (hs.Contains("iperf3: error"))
+                        else if (line.Contains("iperf3: error"))
                         {
-                            System.Console.WriteLine(hs);
+                            System.Console.WriteLine(line);
                         }
-                        else if (hs.StartsWith("error:"))
+                        else if (line.StartsWith("error:"))
                         {
-                            System.Console.WriteLine(hs);
+                            System.Console.WriteLine(line);
                         }
                         else
                         {
-                            processRawServerLogResponse(hs);
+                            processRawServerLogResponse(line);
                         }
                     }
                 };
@@ -588,17 +588,17 @@ namespace WiFiPerfEndpoint
                 logDetils[0].createrResultSummeryHtml();
                 try
                 {
-                    System.Threading.Timer tt = null;
+                    System.Threading.Timer timer = null;
                     // This one-shot timer fires once after 1000 ms (the period is Infinite) on a
-                    // thread-pool thread and disposes itself; tt is already assigned by the time
+                    // thread-pool thread and disposes itself; timer is already assigned by the time
                     // the callback runs.
-                    tt = new System.Threading.Timer((obj) =>
+                    timer = new System.Threading.Timer((obj) =>
                     {
                         if (logForm != null && logForm.Visible)
                         {
                             logForm.loadServerLog(logDetils);
                         }
-                        tt.Dispose();
+                        timer.Dispose();
                     }, null, 1000, Timeout.Infinite);
 
                 }

@@ -9,7 +9,7 @@ namespace WiFiPerfEndpoint
     {
         public void parserIntervalResults(dynamic jsonOutPut)
         {
-            for (int start = 0; start < jsonOutPut.intervals.Count; start++)
+            for (int index = 0; index < jsonOutPut.intervals.Count; index++)
             {
                 ServerLogInterval interval = new ServerLogInterval();
                 // Only TCP skips the jitter and packet columns; every other test type takes the
@@ -18,18 +18,18 @@ namespace WiFiPerfEndpoint
                 {
                     // Start and end are rounded to two decimals, e.g. 0 and 1.000123 give
                     // "0.00-1.00".
-                    interval.interval = Math.Round(Convert.ToDecimal(jsonOutPut.intervals[start].sum.start), 2) + "-" + Math.Round(Convert.ToDecimal(jsonOutPut.intervals[start].sum.end), 2);
-                    interval.transfer = jsonOutPut.intervals[start].sum.bytes;
-                    interval.bandWidth = jsonOutPut.intervals[start].sum.bits_per_second;
+                    interval.interval = Math.Round(Convert.ToDecimal(jsonOutPut.intervals[index].sum.start), 2) + "-" + Math.Round(Convert.ToDecimal(jsonOutPut.intervals[index].sum.end), 2);
+                    interval.transfer = jsonOutPut.intervals[index].sum.bytes;
+                    interval.bandWidth = jsonOutPut.intervals[index].sum.bits_per_second;
                 }
                 else
                 {
-                    interval.interval = Math.Round(Convert.ToDecimal(jsonOutPut.intervals[start].sum.start), 2) + "-" + Math.Round(Convert.ToDecimal(jsonOutPut.intervals[start].sum.end), 2);
-                    interval.transfer = jsonOutPut.intervals[start].sum.bytes;
-                    interval.bandWidth = jsonOutPut.intervals[start].sum.bits_per_second;
-                    interval.jitter = jsonOutPut.intervals[start].sum.jitter_ms;
-                    interval.lostPacket = jsonOutPut.intervals[start].sum.lost_packets;
-                    interval.totalPacket = jsonOutPut.intervals[start].sum.packets;
+                    interval.interval = Math.Round(Convert.ToDecimal(jsonOutPut.intervals[index].sum.start), 2) + "-" + Math.Round(Convert.ToDecimal(jsonOutPut.intervals[index].sum.end), 2);
+                    interval.transfer = jsonOutPut.intervals[index].sum.bytes;
+                    interval.bandWidth = jsonOutPut.intervals[index].sum.bits_per_second;
+                    interval.jitter = jsonOutPut.intervals[index].sum.jitter_ms;
+                    interval.lostPacket = jsonOutPut.intervals[index].sum.lost_packets;
+                    interval.totalPacket = jsonOutPut.intervals[index].sum.packets;
                     // Any of these fields left empty or absent in the JSON is shown as zero, so a
                     // partial datagram record still yields a full row.
                     if (String.IsNullOrEmpty(interval.jitter))
@@ -46,14 +46,14 @@ namespace WiFiPerfEndpoint
                     }
                     // lost_percent is read as a string, so a missing value falls back to "0.0" and
                     // the text shows only as the JSON gives it, without rounding.
-                    string date = jsonOutPut.intervals[start].sum.lost_percent;
-                    if (String.IsNullOrEmpty(date))
+                    string lostPercent = jsonOutPut.intervals[index].sum.lost_percent;
+                    if (String.IsNullOrEmpty(lostPercent))
                     {
-                        date = "0.0";
+                        lostPercent = "0.0";
                     }
                     // The summary reads lost/total(percent%), e.g. lost 3 and total 200 at 1.5
                     // give "3/200(1.5%)".
-                    interval.packetInfo = interval.lostPacket + "/" + interval.totalPacket + "(" + date + "%)";
+                    interval.packetInfo = interval.lostPacket + "/" + interval.totalPacket + "(" + lostPercent + "%)";
                 }
                 intervals.Add(interval);
             }
