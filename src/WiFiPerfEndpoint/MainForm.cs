@@ -40,7 +40,7 @@ namespace WiFiPerfEndpoint
 
             logForm = new LogForm(this);
 
-            txtIPAddress.Text = GetLocalIPAddress().ToString();
+            txtIPAddress.Text = GetLocalIPAddress();
             txtSSID.Text = getConnectedSSID();
             txtYesNo.Text = "YES";
             txtPort.Text = "5201";
@@ -488,9 +488,7 @@ namespace WiFiPerfEndpoint
             {
                 per = 0.0;
             }
-            var str = detail.lostPacket + "/" + detail.totalPacket + "(" + (per) + "%)";
-
-            detail.packetInfo = str;
+            detail.packetInfo = detail.lostPacket + "/" + detail.totalPacket + "(" + per + "%)";
             detail.createdDate = WiFiPerfUtil.getCurrentDateTime();
             addServerLogInterval(detail, isReload);
         }
@@ -547,9 +545,7 @@ namespace WiFiPerfEndpoint
             {
                 per = 0.0;
             }
-            var str = detail.lostPacket + "/" + detail.totalPacket + "(" + (per) + "%)";
-
-            detail.packetInfo = str;
+            detail.packetInfo = detail.lostPacket + "/" + detail.totalPacket + "(" + per + "%)";
             detail.createdDate = WiFiPerfUtil.getCurrentDateTime();
             updateServerLog(detail);
         }
@@ -768,7 +764,7 @@ namespace WiFiPerfEndpoint
                 System.Console.WriteLine("Network Available");
                 this.Invoke((MethodInvoker)(() =>
                 {
-                    txtIPAddress.Text = GetLocalIPAddress().ToString();
+                    txtIPAddress.Text = GetLocalIPAddress();
                     txtSSID.Text = getConnectedSSID();
                     txtYesNo.Text = "YES";
 

@@ -110,10 +110,8 @@ namespace WiFiInfoUsingSocket.WiFiInfo
                 // A read of 0 means the client closed without sending anything.
                 if (i != 0)
                 {
-                    string data ="";
-
                     // read the data from stream
-                    data = System.Text.Encoding.ASCII.GetString(bytes);
+                    string data = System.Text.Encoding.ASCII.GetString(bytes);
                     
                     Console.WriteLine("Received Data From Client is: " + data);
 
